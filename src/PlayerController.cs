@@ -94,11 +94,11 @@ public class PlayerController : MonoBehaviour
 
         // Pads minutes and rounded seconds to two digits, e.g. 3 minutes and 7.4 seconds show as
         // "03:07".
-        if (minitues <= 9 && seconds <= 9)
+        if (minitues <= 9 && Mathf.Round(seconds) <= 9)
         {
             fulltime = "0" + minitues + ":0" + Mathf.Round(seconds);
         }
-        else if (seconds <= 9)
+        else if (Mathf.Round(seconds) <= 9)
         {
             fulltime = minitues + ":0" + Mathf.Round(seconds);
         }

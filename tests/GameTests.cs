@@ -40,7 +40,7 @@ public class GameTests
         Run("hit 0");
         Assert.Equal("1 Point", P.BallAmount.text);
         Run("hit 1", "wait 9.24");
-        Assert.Equal("2 Points", P.BallAmount.text);
+        Assert.Equal(("2 Points", "00:09"), (P.BallAmount.text, P.TimeSpent.text));
         Run("wait 51.88");
         Assert.Equal("01:01", P.TimeSpent.text);
     }
