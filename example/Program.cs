@@ -1,5 +1,4 @@
-// The console start, doing the engine's part for the scripts in src/: it builds the level, reads
-// one command a line, runs one fixed step after each and prints what the screen shows.
+// The console start, doing the engine's part: one command a line, then one step, then the screen.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -93,6 +92,9 @@ public class Host
             case "wall":
                 Collide(player.gameObject, wall, new Vector3(float.Parse(a[1]), 0, float.Parse(a[2])));
                 break;
+            case "rest":
+                player.GetComponent<Rigidbody>().velocity = new Vector3();
+                break;
             case "key":
                 Input.down = Enum.Parse<KeyCode>(a[1]);
                 break;
@@ -100,6 +102,7 @@ public class Host
                 return "unknown command: " + line;
         }
         Send("FixedUpdate");
+        Send("Update");
         Input.down = KeyCode.None;
         PlayerController p = player;
         return $"{p.TimeSpent.text} | {p.BallAmount.text} | {p.Degree.text} | shoot panel {p.ShootPanel.activeSelf} | line "

@@ -44,6 +44,7 @@ public class PlayerController : MonoBehaviour
         if (!gameEnd)
             ScoreAndTime();
 
+        ShootingTime = GetComponent<Rigidbody>().velocity.magnitude == 0;
         // The panel is re-shown only while fewer than three hits are counted; at three or more the
         // end screen takes over and the timer stops.
         if (ShootingTime == true && CollidedBalls < 3)
@@ -60,10 +61,12 @@ public class PlayerController : MonoBehaviour
             CongratulationsPanel.SetActive(true);
         }
 
+        
+    }
+    private void Update()
+    {
         if (Input.GetKeyDown(KeyCode.R))
             Restart();
-
-        
     }
     void ShootLine()
     {
@@ -139,7 +142,7 @@ public class PlayerController : MonoBehaviour
         // Points from the ball toward EndPoint, so the guide line's far end sets the launch
         // direction.
         Direction = -(transform.position - EndPoint.position);
-        GetComponent<Rigidbody>().AddForce(new Vector3(Direction.x * ShootForce, transform.position.y, Direction.z * ShootForce), ForceMode.Impulse);
+        GetComponent<Rigidbody>().AddForce(new Vector3(Direction.x * ShootForce, 0, Direction.z * ShootForce), ForceMode.Impulse);
 
         // Resetting the sliders clears the aim for the next shot.
         ForceSlider.value = 0;

@@ -28,8 +28,10 @@ public class GameTests
     public void ShootFiresTowardTheLineAndClearsTheAim()
     {
         Run("aim 2 135", "shoot");
-        Assert.Equal("(2.00, 0.50, 0.00)", Velocity);
+        Assert.Equal("(2.00, 0.00, 0.00)", Velocity);
         Assert.Equal((0f, 0f, false), (P.ForceSlider.value, P.AngleSlider.value, P.ShootPanel.activeSelf));
+        Run("rest");
+        Assert.True(P.ShootPanel.activeSelf);
     }
 
     [Fact]
@@ -48,7 +50,7 @@ public class GameTests
     [Fact]
     public void TargetCountsOnceAndStruckTargetsCount()
     {
-        Run("shoot", "hit 0", "hit 0");
+        Run("aim 1 0", "shoot", "hit 0", "hit 0");
         Assert.Equal((1, true), (P.CollidedBalls, P.ShootPanel.activeSelf));
         Run("knock 0 1");
         Assert.Equal(2, P.CollidedBalls);
@@ -77,6 +79,6 @@ public class GameTests
     public void WallMirrorsTheVelocityAndTargetsDoNot()
     {
         Run("aim 2 135", "shoot", "wall -1 0", "hit 0");
-        Assert.Equal("(-2.00, 0.50, 0.00)", Velocity);
+        Assert.Equal("(-2.00, 0.00, 0.00)", Velocity);
     }
 }

@@ -1,5 +1,4 @@
-// A stand-in for the Unity engine's API, not the engine: only what the scripts in src/ and the
-// console start in example/ call.
+// A stand-in for the Unity engine's API, not the engine: only what src/ and example/ call.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -38,7 +37,6 @@ public class GameObject : Object
         return component;
     }
 
-    // Calls that method, private ones too, on each component that has it.
     public void SendMessage(string methodName, object value = null)
     {
         foreach (Component component in components)
@@ -47,7 +45,6 @@ public class GameObject : Object
     }
 }
 
-// A child keeps its place in its parent's frame, following the parent's position and turn.
 public class Transform
 {
     public Transform parent;
@@ -92,7 +89,7 @@ public struct Vector3
 public class Rigidbody : Component
 {
     public Vector3 velocity;
-    public void AddForce(Vector3 force, ForceMode mode) => velocity += force; // mass 1
+    public void AddForce(Vector3 force, ForceMode mode) => velocity += force;
 }
 
 public enum ForceMode { Impulse }
