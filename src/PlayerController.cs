@@ -29,7 +29,7 @@ public class PlayerController : MonoBehaviour
     private Vector3 Direction;
 
     private string fulltime;
-    private float minitues, seconds, microSeconds;
+    private float minutes, seconds, microSeconds;
 
     private void Start()
     {
@@ -92,26 +92,26 @@ public class PlayerController : MonoBehaviour
         if (seconds > 60)
         {
             seconds -= 60;
-            minitues++;
+            minutes++;
         }
 
         // Pads minutes and rounded seconds to two digits, e.g. 3 minutes and 7.4 seconds show as
         // "03:07".
-        if (minitues <= 9 && Mathf.Round(seconds) <= 9)
+        if (minutes <= 9 && Mathf.Round(seconds) <= 9)
         {
-            fulltime = "0" + minitues + ":0" + Mathf.Round(seconds);
+            fulltime = "0" + minutes + ":0" + Mathf.Round(seconds);
         }
         else if (Mathf.Round(seconds) <= 9)
         {
-            fulltime = minitues + ":0" + Mathf.Round(seconds);
+            fulltime = minutes + ":0" + Mathf.Round(seconds);
         }
-        else if (minitues <= 9)
+        else if (minutes <= 9)
         {
-            fulltime = "0" + minitues + ":" + Mathf.Round(seconds);
+            fulltime = "0" + minutes + ":" + Mathf.Round(seconds);
         }
         else
         {
-            fulltime = minitues + ":" + Mathf.Round(seconds);
+            fulltime = minutes + ":" + Mathf.Round(seconds);
         }
         TimeSpent.text = fulltime;
     }
@@ -152,7 +152,7 @@ public class PlayerController : MonoBehaviour
     public void Restart()
     {
         TimeSpent.text = 0.ToString();
-        minitues = 0;
+        minutes = 0;
         seconds = 0 ;
         SceneManager.LoadScene(0);
     }
