@@ -84,8 +84,7 @@ public class PlayerController : MonoBehaviour
         else
         BallAmount.text = CollidedBalls.ToString() + " Points";
 
-        string CalDegree = Mathf.Round(Angle).ToString() + "°";
-        Degree.text = CalDegree;
+        Degree.text = Mathf.Round(Angle).ToString() + "°";
 
         seconds += Time.deltaTime;
         // Carries whole minutes over, e.g. 61.2 seconds becomes 1.2 seconds and one more minute.
