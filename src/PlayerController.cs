@@ -118,7 +118,7 @@ public class PlayerController : MonoBehaviour
     {
         StartPoint.position = transform.position;
 
-        if (ShootPanel == ShootPanel.activeSelf == true)
+        if (ShootPanel.activeSelf)
         {
          
             ShootForce = ForceSlider.value;

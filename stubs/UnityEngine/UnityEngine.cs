@@ -5,12 +5,7 @@ using System.Reflection;
 
 namespace UnityEngine;
 
-public class Object
-{
-    public static implicit operator bool(Object o) => o is not null;
-}
-
-public class Component : Object
+public class Component
 {
     public GameObject gameObject;
     public Transform transform => gameObject.transform;
@@ -19,7 +14,7 @@ public class Component : Object
 
 public class MonoBehaviour : Component { }
 
-public class GameObject : Object
+public class GameObject
 {
     public string tag = "Untagged";
     public bool activeSelf = true;
