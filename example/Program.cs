@@ -104,10 +104,10 @@ public class Host
         Send("FixedUpdate");
         Send("Update");
         Input.down = KeyCode.None;
-        PlayerController p = player;
-        return $"{p.TimeSpent.text} | {p.BallAmount.text} | {p.Degree.text} | shoot panel {p.ShootPanel.activeSelf} | line "
-            + $"{p.LR.GetPosition(0)} {p.LR.GetPosition(1)} shown {p.LR.gameObject.activeSelf} | velocity {p.GetComponent<Rigidbody>().velocity}"
-            + (p.CongratulationsPanel.activeSelf ? " | Congratulations! " + p.EndTime.text : "");
+        return $"{player.TimeSpent.text} | {player.BallAmount.text} | {player.Degree.text} | "
+            + $"shoot panel {player.ShootPanel.activeSelf} | line {player.LR.GetPosition(0)} {player.LR.GetPosition(1)} "
+            + $"shown {player.LR.gameObject.activeSelf} | velocity {player.GetComponent<Rigidbody>().velocity}"
+            + (player.CongratulationsPanel.activeSelf ? " | Congratulations! " + player.EndTime.text : "");
     }
 
     // Both bodies get the collision, each with the other; a ball hits a target head-on.
