@@ -29,7 +29,7 @@ public class PlayerController : MonoBehaviour
     private Vector3 Direction;
 
     private string fulltime;
-    private float minutes, seconds, microSeconds;
+    private float minutes, seconds;
 
     private void Start()
     {
