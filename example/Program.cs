@@ -67,6 +67,13 @@ public class Host
             o.SendMessage(message);
     }
 
+    // One frame: the fixed step, then Update.
+    void Step()
+    {
+        Send("FixedUpdate");
+        Send("Update");
+    }
+
     public string Run(string line)
     {
         string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -81,7 +88,7 @@ public class Host
                 break;
             case "wait":
                 for (int n = (int)MathF.Round(float.Parse(a[1]) / Time.deltaTime); n > 0; n--)
-                    Send("FixedUpdate");
+                    Step();
                 break;
             case "hit":
                 Collide(player.gameObject, targets[int.Parse(a[1])], -player.GetComponent<Rigidbody>().velocity.normalized);
@@ -101,8 +108,7 @@ public class Host
             default:
                 return "unknown command: " + line;
         }
-        Send("FixedUpdate");
-        Send("Update");
+        Step();
         Input.down = KeyCode.None;
         return $"{player.TimeSpent.text} | {player.BallAmount.text} | {player.Degree.text} | "
             + $"shoot panel {player.ShootPanel.activeSelf} | line {player.LR.GetPosition(0)} {player.LR.GetPosition(1)} "
